@@ -1,0 +1,108 @@
+using UnityEngine;
+
+/// <summary>
+/// Colour menu for this car. It loads the saved tint into three sliders, repaints the body from
+/// them every frame, and saves them when disabled. CarColorCar40Game reads the same keys, so the
+/// key names must match in both files.
+/// </summary>
+public class CarColorCar40 : MonoBehaviour
+{
+
+    //GameObject for the Color screen, for enable and disable the contents (texts and UIScrollbar for color)
+    public GameObject containerColors;
+
+    //GameObject for the red,green and blue UIScrollbar
+    public GameObject redUIScrollbarGo;
+    private UIScrollBar redUIScrollbar;
+    public GameObject greenUIScrollbarGo;
+    private UIScrollBar greenUIScrollbar;
+
+    public GameObject blueUIScrollbarGo;
+    private UIScrollBar blueUIScrollbar;
+
+    //for get the body/rim
+    public GameObject carBody;
+
+    //for assign inspector values colors
+    public Color carColorInspector;
+
+    //store the body's color   
+    private Color bodyColor;
+
+    /// <summary>
+    /// These hold the live slider values. OnDisable saves these, not the Prefs fields.
+    /// </summary>
+    private float redColorCar40; //for store the complete value of each color
+    private float greenColorCar40;
+    private float blueColorCar40;
+
+    /// <summary>
+    /// These are read from PlayerPrefs on enable and only seed the sliders and the body.
+    /// </summary>
+    private float redColorCar40Prefs; //for store the selected value of each color
+    private float greenColorCar40Prefs;
+    private float blueColorCar40Prefs;
+
+    // OnEnable is called when the object becomes enabled
+    void OnEnable()
+    {
+        //for get the material color
+        bodyColor = carBody.GetComponent<Renderer>().material.color;
+
+        //for get the UIScrollBar value
+        redUIScrollbar = redUIScrollbarGo.GetComponent<UIScrollBar>();
+        greenUIScrollbar = greenUIScrollbarGo.GetComponent<UIScrollBar>();
+        blueUIScrollbar = blueUIScrollbarGo.GetComponent<UIScrollBar>();
+
+        //for get the prefs red, green and blue color, set the values to current material color
+        redColorCar40Prefs = PlayerPrefs.GetFloat("redColorCar40", bodyColor.r);
+        // If no key has been saved yet, the current material channel is used, so the first visit
+        // keeps the car's own colour.
+        greenColorCar40Prefs = PlayerPrefs.GetFloat("greenColorCar40", bodyColor.g);
+        blueColorCar40Prefs = PlayerPrefs.GetFloat("blueColorCar40", bodyColor.b);
+
+
+        //set complete colors for current prefs colors
+        redColorCar40 = redColorCar40Prefs;
+        // These are seeded here so that disabling before any Update still saves the loaded colour,
+        // not zeros.
+        greenColorCar40 = greenColorCar40Prefs;
+        blueColorCar40 = blueColorCar40Prefs;
+
+        //set the position of the red, green and blue scrollBars to prefs colors
+        redUIScrollbar.value = redColorCar40Prefs;
+        greenUIScrollbar.value = greenColorCar40Prefs;
+        blueUIScrollbar.value = blueColorCar40Prefs;
+
+
+        //for set the body color
+        carBody.GetComponent<Renderer>().material.color = new Color(redColorCar40Prefs, greenColorCar40Prefs, blueColorCar40Prefs);
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        //for get the complete red,green and blue UIscrollbar from 0 to 1
+        redColorCar40 = redUIScrollbar.value;
+        // Slider values run from 0 to 1, which matches Unity Color channels. Alpha stays at the
+        // Color default of 1.
+        greenColorCar40 = greenUIScrollbar.value;
+        blueColorCar40 = blueUIScrollbar.value;
+
+        //for set the body color from UIScrollbars
+        carBody.GetComponent<Renderer>().material.color = new Color(redColorCar40, greenColorCar40, blueColorCar40);
+
+    }
+
+
+    /// <summary>
+    /// Saving here means the choice persists whenever this component or its object is turned off.
+    /// </summary>
+    private void OnDisable()
+    {
+        PlayerPrefs.SetFloat("redColorCar40", redColorCar40);
+        PlayerPrefs.SetFloat("greenColorCar40", greenColorCar40);
+        PlayerPrefs.SetFloat("blueColorCar40", blueColorCar40);
+    }
+}
