@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Runtime.InteropServices;
 using UnityEngine.SceneManagement;
 using UnityEngine.U2D;
-using Photon;
 
 public class Splash : MonoBehaviour {
 

@@ -347,7 +347,7 @@ namespace PrimitivesPro.Primitives
 			{
 				int sliceTrianglesStart = trianglesCount + baseTrianglesCount;
 				int sliceVerticesStart = verticesCount + baseVerticesCount;
-				if (normalsType == NormalsType.Face)
+				if (normalsType != NormalsType.Face)
 				{
 					// End-face vertices are copies, not shared, so each end can carry its own flat
 					// normal and UVs.
