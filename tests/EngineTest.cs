@@ -51,3 +51,30 @@ public abstract class EngineTest : IDisposable
         Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + " but got " + actual);
     }
 }
+
+/// <summary>Starts the game as example/ does, with frames run as fast as they go.</summary>
+public abstract class GameTest : EngineTest
+{
+    protected readonly StringWriter screen = new StringWriter();
+    protected readonly Player player;
+
+    protected GameTest()
+    {
+        player = new Player(screen, false);
+        player.Start();
+    }
+
+    protected void Run(params string[] commands)
+    {
+        foreach (string command in commands) player.Execute(command);
+    }
+
+    /// <summary>Goes from the splash screen to the showroom.</summary>
+    protected void OpenShowroom()
+    {
+        Run("wait 2.1", "click LoadLevelCarShowroom", "wait 0.3");
+        Assert.Equal("CarShowroom", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+}

@@ -116,7 +116,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Host.Live())
+                foreach (GameObject go in Host.LiveObjects())
                 {
                     Camera c = go.GetComponent<Camera>();
                     if (c != null && c.enabled && go.tag == "MainCamera") return c;

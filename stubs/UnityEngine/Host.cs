@@ -23,13 +23,19 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<string> buildOrder = new List<string>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        static readonly Dictionary<string, string[]> sceneAtlases = new Dictionary<string, string[]>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static List<Pending> invokes = new List<Pending>();
         static List<Pending> routines = new List<Pending>();
         static Scene active = new Scene { name = "", buildIndex = -1, isLoaded = true };
         static Scene building;
         static string requested;
+        static Action loaded;
         static int frameCount;
+        static bool buildingAsset;
+
+        /// <summary>Runs once a frame after the scripts' Update, for the packages' running operations.</summary>
+        internal static event Action Tick;
 
         internal static bool Building { get { return building != null; } }
         internal static Scene ActiveScene { get { return active; } }
@@ -41,11 +47,26 @@ namespace UnityEngine
         /// <summary>Points saved preferences at this file.</summary>
         public static string PrefsFile { get { return PlayerPrefs.File; } set { PlayerPrefs.File = value; } }
 
-        /// <summary>Adds a scene at the next build index; build makes its objects.</summary>
-        public static void RegisterScene(string name, Action build)
+        /// <summary>
+        /// Adds a scene at the next build index; build makes its objects. Once they are awake, the
+        /// sprite atlases that the scene's UI uses are requested through SpriteAtlasManager.
+        /// </summary>
+        public static void RegisterScene(string name, Action build, params string[] atlases)
         {
             if (!builders.ContainsKey(name)) buildOrder.Add(name);
             builders[name] = build;
+            sceneAtlases[name] = atlases;
+        }
+
+        /// <summary>The atlases bound in the loaded scene, by tag.</summary>
+        public static Dictionary<string, U2D.SpriteAtlas> BoundAtlases { get; } = new Dictionary<string, U2D.SpriteAtlas>();
+
+        /// <summary>Makes an asset, such as a prefab: its objects belong to no scene and never wake.</summary>
+        public static GameObject Asset(Func<GameObject> build)
+        {
+            buildingAsset = true;
+            try { return build(); }
+            finally { buildingAsset = false; }
         }
 
         public static void AddResource(string name, Object asset) { Resources.assets[name] = asset; }
@@ -58,12 +79,16 @@ namespace UnityEngine
             buildOrder.Clear();
             builders.Clear();
             Resources.assets.Clear();
+            AddressableAssets.Catalogue.Clear();
             invokes.Clear();
             routines.Clear();
             Input.held.Clear();
             Input.released.Clear();
             active = new Scene { name = "", buildIndex = -1, isLoaded = true };
             requested = null;
+            loaded = null;
+            Tick = null;
+            BoundAtlases.Clear();
             Focused = null;
             Controls = new List<GuiControl>();
             GUI.clickText = GUI.typeLabel = null;
@@ -84,9 +109,17 @@ namespace UnityEngine
             finally { building = null; }
             foreach (GameObject go in objects.ToArray())
                 if (go.scene == active && go.transform.parent == null) Wake(go);
+            BoundAtlases.Clear();
+            foreach (string tag in sceneAtlases[name])
+                U2D.SpriteAtlasManager.Request(tag, atlas => { if (atlas != null) BoundAtlases[tag] = atlas; });
         }
 
-        internal static void RequestLoad(string name, LoadSceneMode mode) { requested = name; }
+        /// <summary>Loads the scene at the end of the frame, then calls done.</summary>
+        internal static void RequestLoad(string name, LoadSceneMode mode, Action done = null)
+        {
+            requested = name;
+            loaded = done;
+        }
 
         static void Unload(GameObject go)
         {
@@ -150,13 +183,14 @@ namespace UnityEngine
                 if (m.live && !m.started) { m.started = true; Send(m, "Start"); }
             foreach (MonoBehaviour m in LiveScripts())
                 if (m.live && m.started) Send(m, "Update");
+            if (Tick != null) Tick();
 
             foreach (Pending p in invokes.ToArray())
                 if (p.due <= Time.time && invokes.Remove(p) && !p.owner.destroyed) Send(p.owner, p.method);
             foreach (Pending p in routines.ToArray())
                 if (p.frame < frameCount && p.due <= Time.time && routines.Remove(p)) Step(p);
 
-            foreach (GameObject go in Live())
+            foreach (GameObject go in LiveObjects())
             {
                 Camera cam = go.GetComponent<Camera>();
                 if (cam == null || !cam.live) continue;
@@ -179,8 +213,11 @@ namespace UnityEngine
             if (requested != null)
             {
                 string name = requested;
+                Action done = loaded;
                 requested = null;
+                loaded = null;
                 LoadScene(name);
+                if (done != null) done();
             }
         }
 
@@ -190,11 +227,11 @@ namespace UnityEngine
             for (int frames = (int)Math.Round(seconds / deltaTime); frames > 0; frames--) RunFrame(deltaTime);
         }
 
-        internal static Scene SceneForNewObject() { return building ?? active; }
+        internal static Scene SceneForNewObject() { return buildingAsset ? null : building ?? active; }
         internal static void Register(GameObject go) { objects.Add(go); }
 
         /// <summary>The objects that are active in a loaded scene, in creation order.</summary>
-        internal static List<GameObject> Live()
+        public static List<GameObject> LiveObjects()
         {
             return objects.FindAll(go => go.scene != null && go.activeInHierarchy);
         }
@@ -202,7 +239,7 @@ namespace UnityEngine
         static List<MonoBehaviour> LiveScripts()
         {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject go in Live())
+            foreach (GameObject go in LiveObjects())
                 foreach (Component c in go.components)
                     if (c is MonoBehaviour m) scripts.Add(m);
             return scripts;

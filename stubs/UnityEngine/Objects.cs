@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -13,7 +14,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in Host.Live())
+            foreach (GameObject go in Host.LiveObjects())
                 foreach (Component c in go.components)
                     if (c is T found)
                         return found;
@@ -21,6 +22,69 @@ namespace UnityEngine
         }
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
+
+        /// <summary>
+        /// Copies an object and its children into the active scene, then wakes the copy. Like the
+        /// engine, it copies the scripts' public fields, pointing references within the copied
+        /// hierarchy at their copies; the scripts' private fields start anew.
+        /// </summary>
+        public static GameObject Instantiate(GameObject original)
+        {
+            Dictionary<object, object> map = new Dictionary<object, object>();
+            GameObject copy = Copy(original, null, map);
+            copy.name = original.name + "(Clone)";
+            foreach (KeyValuePair<object, object> pair in map)
+                if (pair.Key is Component from)
+                    CopyFields(from, (Component)pair.Value, map);
+            Host.Wake(copy);
+            return copy;
+        }
+
+        static GameObject Copy(GameObject original, Transform parent, Dictionary<object, object> map)
+        {
+            GameObject copy = new GameObject(original.name);
+            copy.transform.parent = parent;
+            copy.SetActive(original.activeSelf);
+            map[original] = copy;
+            map[original.transform] = copy.transform;
+            for (int i = 1; i < original.components.Count; i++)
+            {
+                Component c = (Component)Activator.CreateInstance(original.components[i].GetType(), true);
+                c.gameObject = copy;
+                copy.components.Add(c);
+                map[original.components[i]] = c;
+            }
+            foreach (Transform child in original.transform)
+                Copy(child.gameObject, copy.transform, map);
+            return copy;
+        }
+
+        static void CopyFields(Component from, Component to, Dictionary<object, object> map)
+        {
+            for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool engineOwn = t.Assembly == typeof(Object).Assembly;
+                    if (f.IsNotSerialized || (!f.IsPublic && !engineOwn)) continue;
+                    f.SetValue(to, Remap(f.GetValue(from), map));
+                }
+        }
+
+        static object Remap(object value, Dictionary<object, object> map)
+        {
+            object copy;
+            if (value != null && map.TryGetValue(value, out copy)) return copy;
+            if (value is Mesh mesh) return mesh.Copy();
+            if (value is Material material) return new Material { color = material.color };
+            if (value is Array array)
+            {
+                Array result = (Array)array.Clone();
+                for (int i = 0; i < result.Length; i++)
+                    result.SetValue(Remap(array.GetValue(i), map), i);
+                return result;
+            }
+            return value;
+        }
     }
 
     public sealed class GameObject : Object
@@ -87,6 +151,15 @@ namespace UnityEngine
             return null;
         }
 
+        public T[] GetComponents<T>() where T : class
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+                if (c is T match)
+                    found.Add(match);
+            return found.ToArray();
+        }
+
         public T[] GetComponentsInChildren<T>() where T : class
         {
             List<T> found = new List<T>();
@@ -107,8 +180,9 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        internal bool awake, destroyed;
-        public GameObject gameObject { get; internal set; }
+        [NonSerialized] internal bool awake, destroyed;
+        [NonSerialized] GameObject owner;
+        public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
@@ -119,7 +193,7 @@ namespace UnityEngine
     {
         bool enabledFlag = true;
         /// <summary>True between the OnEnable and the OnDisable that the lifecycle delivered.</summary>
-        internal bool live;
+        [NonSerialized] internal bool live;
 
         public bool enabled
         {
@@ -150,7 +224,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        [NonSerialized] internal bool started;
 
         public void Invoke(string methodName, float time)
         {
@@ -165,8 +239,8 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        Transform parentTransform;
-        readonly List<Transform> children = new List<Transform>();
+        [NonSerialized] Transform parentTransform;
+        [NonSerialized] readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition = Vector3.zero;
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
