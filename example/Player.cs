@@ -69,9 +69,9 @@ public class Player
                 Click(text, n);
                 break;
             case "type":
-                // The label may hold spaces; the field's text is the last word.
-                int cut = rest.LastIndexOf(' ');
-                Host.Type(rest.Substring(0, cut), rest.Substring(cut + 1));
+                // The label ends at its colon, as the lobby's labels do; the text follows it.
+                int cut = rest.IndexOf(':') + 1;
+                Host.Type(rest.Substring(0, cut), rest.Substring(cut).Trim());
                 Frame();
                 break;
             case "focus":

@@ -143,7 +143,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             isPublicRoom = true;
         }
 
-        PlayerPrefs.SetString("singlemultiPref", "MultiPlayer");
+        PlayerPrefs.SetString("single_Multi_Pref", "MultiPlayer");
     }
 
     private void OnEnable()

@@ -18,7 +18,7 @@ public abstract class EngineTest : IDisposable
         MCM_GameManager.mapCamViewActive = false;
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         File.Delete(prefs);
     }

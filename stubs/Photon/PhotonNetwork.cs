@@ -1,8 +1,19 @@
 // Stand-in for Photon PUN classic's client (PhotonNetwork and the types it hands out), the members
-// that the game calls. Until a server stand-in exists it answers as a client that has never
-// connected.
+// that the game calls. It talks to the game server stand-in (stubs/PhotonServer) on loopback, one
+// JSON object a line, and delivers its callbacks to the scripts on the main thread during a frame.
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace ExitGames.Client.Photon
 {
@@ -26,14 +37,15 @@ namespace Photon
     }
 }
 
-public enum ClientState { PeerCreated, ConnectingToMasterserver, JoinedLobby, Joined, Disconnected }
-public enum CloudRegionCode { eu, us }
+public enum ClientState { PeerCreated, ConnectingToMasterserver, JoinedLobby, Joined, Disconnecting }
+public enum CloudRegionCode { none, eu, us }
 public enum PhotonTargets { All, Others, AllBuffered, OthersBuffered }
 
-public class PunRPC : System.Attribute { }
+public class PunRPC : Attribute { }
 
 public class PhotonPlayer
 {
+    public int ID;
     public string NickName;
     public bool IsLocal;
 }
@@ -56,10 +68,16 @@ public class RoomInfo
 
 public class PhotonView : UnityEngine.MonoBehaviour
 {
+    /// <summary>0 for a view that the network did not make.</summary>
+    public int viewID;
+    /// <summary>The player who made this networked object; null for a scene object.</summary>
     public PhotonPlayer owner;
 
-    /// <summary>A view that the network did not hand to another player is this client's.</summary>
-    public bool isMine { get { return owner == null || owner.IsLocal; } }
+    /// <summary>Views the network did not make are this client's; a scene object is the master client's.</summary>
+    public bool isMine
+    {
+        get { return viewID == 0 || (owner == null ? PhotonNetwork.isMasterClient : owner.IsLocal); }
+    }
 
     /// <summary>The view on the component's object or the nearest parent.</summary>
     public static PhotonView Get(Component component)
@@ -72,17 +90,54 @@ public class PhotonView : UnityEngine.MonoBehaviour
         return null;
     }
 
-    public void RPC(string methodName, PhotonTargets target, params object[] parameters) { }
+    /// <summary>Calls the method on this view's object on the targeted clients.</summary>
+    public void RPC(string methodName, PhotonTargets target, params object[] parameters)
+    {
+        if (viewID != 0 && PhotonNetwork.inRoom)
+            PhotonNetwork.Send(new JsonObject
+            {
+                ["op"] = "rpc", ["view"] = viewID, ["method"] = methodName, ["target"] = target.ToString(),
+                ["args"] = new JsonArray(parameters.Select(PhotonNetwork.Encode).ToArray())
+            });
+        if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered)
+            Call(methodName, parameters);
+    }
+
+    internal void Call(string methodName, object[] parameters)
+    {
+        foreach (UnityEngine.MonoBehaviour script in gameObject.GetComponents<UnityEngine.MonoBehaviour>())
+            Host.Send(script, methodName, parameters);
+    }
 }
 
 public static class PhotonHandler
 {
-    public static CloudRegionCode BestRegionCodeInPreferences { get; internal set; }
+    /// <summary>The region that OverrideBestCloudServer saved.</summary>
+    public static CloudRegionCode BestRegionCodeInPreferences
+    {
+        get
+        {
+            CloudRegionCode region;
+            return Enum.TryParse(PlayerPrefs.GetString("PUNCloudBestRegion"), out region) ? region : CloudRegionCode.none;
+        }
+    }
 }
 
+/// <summary>The server's address and the application's id, from PhotonServerSettings.json; PHOTON_PORT overrides the port.</summary>
 public class ServerSettings
 {
-    public string AppID = "";
+    public string AppID { get; set; } = "";
+    public string Host { get; set; } = "127.0.0.1";
+    public int Port { get; set; } = 5055;
+
+    internal static ServerSettings Load()
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "PhotonServerSettings.json");
+        ServerSettings settings = File.Exists(file) ? JsonSerializer.Deserialize<ServerSettings>(File.ReadAllText(file)) : new ServerSettings();
+        string port = Environment.GetEnvironmentVariable("PHOTON_PORT");
+        if (!string.IsNullOrEmpty(port)) settings.Port = int.Parse(port);
+        return settings;
+    }
 }
 
 public class NetworkingPeer
@@ -92,25 +147,308 @@ public class NetworkingPeer
 
 public static class PhotonNetwork
 {
+    class Link
+    {
+        public TcpClient tcp;
+        public StreamWriter writer;
+        public bool closing;
+    }
+
     public static string playerName = "";
     public static bool automaticallySyncScene;
-    public static readonly ServerSettings PhotonServerSettings = new ServerSettings();
+    public static readonly ServerSettings PhotonServerSettings = ServerSettings.Load();
     public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
 
-    public static bool connected { get { return false; } }
-    public static bool connecting { get { return false; } }
-    public static ClientState connectionStateDetailed { get { return ClientState.PeerCreated; } }
-    public static string ServerAddress { get { return ""; } }
-    public static bool isMasterClient { get { return false; } }
-    public static int countOfPlayers { get { return 0; } }
+    static ClientState state = ClientState.PeerCreated;
+    static Link link;
+    static CloudRegionCode region;
+    static ConcurrentQueue<JsonObject> incoming = new ConcurrentQueue<JsonObject>();
+    static readonly Dictionary<int, PhotonPlayer> players = new Dictionary<int, PhotonPlayer>();
+    static RoomInfo[] rooms = new RoomInfo[0];
+    static int online, actor, master, lastViewId;
+    static bool loadingScene;
 
-    public static void OverrideBestCloudServer(CloudRegionCode region) { PhotonHandler.BestRegionCodeInPreferences = region; }
-    public static bool ConnectToRegion(CloudRegionCode region, string gameVersion) { return false; }
-    public static bool ConnectUsingSettings(string gameVersion) { return false; }
-    public static void Disconnect() { }
-    public static bool CreateRoom(string roomName, RoomOptions roomOptions, object typedLobby) { return false; }
-    public static bool JoinRoom(string roomName) { return false; }
-    public static RoomInfo[] GetRoomList() { return new RoomInfo[0]; }
-    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group) { return null; }
-    public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data) { return null; }
+    static PhotonNetwork()
+    {
+        Host.SceneLoaded += OnSceneLoaded;
+    }
+
+    public static bool connected { get { return state == ClientState.JoinedLobby || state == ClientState.Joined; } }
+    public static bool connecting { get { return state == ClientState.ConnectingToMasterserver; } }
+    public static ClientState connectionStateDetailed { get { return state; } }
+    internal static bool inRoom { get { return state == ClientState.Joined; } }
+    public static bool isMasterClient { get { return inRoom && actor == master; } }
+    public static int countOfPlayers { get { return online; } }
+    public static RoomInfo[] GetRoomList() { return rooms; }
+
+    public static string ServerAddress
+    {
+        get { return link == null ? "" : PhotonServerSettings.Host + ":" + PhotonServerSettings.Port + " (" + region + ")"; }
+    }
+
+    public static void OverrideBestCloudServer(CloudRegionCode code)
+    {
+        PlayerPrefs.SetString("PUNCloudBestRegion", code.ToString());
+    }
+
+    /// <summary>Connects to the server from the settings, into the lobby of this region and game version.</summary>
+    public static bool ConnectToRegion(CloudRegionCode code, string gameVersion)
+    {
+        if (link != null) return false;
+        region = code;
+        state = ClientState.ConnectingToMasterserver;
+        Link l = link = new Link { tcp = new TcpClient() };
+        Host.Tick -= Receive;
+        Host.Tick += Receive;
+        Task.Run(() =>
+        {
+            try
+            {
+                l.tcp.Connect(PhotonServerSettings.Host, PhotonServerSettings.Port);
+                l.writer = new StreamWriter(l.tcp.GetStream(), new UTF8Encoding(false)) { AutoFlush = true };
+            }
+            catch (SocketException)
+            {
+                incoming.Enqueue(new JsonObject { ["op"] = "failed" });
+                return;
+            }
+            Write(l, new JsonObject { ["op"] = "connect", ["region"] = code.ToString(), ["version"] = gameVersion, ["appId"] = PhotonServerSettings.AppID });
+            new Thread(() => Read(l)) { IsBackground = true }.Start();
+        });
+        return true;
+    }
+
+    /// <summary>Connects to the region that was saved as the best one.</summary>
+    public static bool ConnectUsingSettings(string gameVersion)
+    {
+        CloudRegionCode saved = PhotonHandler.BestRegionCodeInPreferences;
+        return ConnectToRegion(saved == CloudRegionCode.none ? CloudRegionCode.us : saved, gameVersion);
+    }
+
+    public static void Disconnect()
+    {
+        if (link == null) return;
+        state = ClientState.Disconnecting;
+        link.closing = true;
+        link.tcp.Close();
+        incoming.Enqueue(new JsonObject { ["op"] = "closed" });
+    }
+
+    public static bool CreateRoom(string roomName, RoomOptions roomOptions, object typedLobby)
+    {
+        if (state != ClientState.JoinedLobby) return false;
+        JsonObject properties = new JsonObject();
+        foreach (KeyValuePair<object, object> p in roomOptions.CustomRoomProperties ?? new ExitGames.Client.Photon.Hashtable())
+            properties[p.Key.ToString()] = Encode(p.Value);
+        Send(new JsonObject
+        {
+            ["op"] = "create", ["room"] = roomName, ["name"] = playerName, ["maxPlayers"] = (int)roomOptions.MaxPlayers,
+            ["visible"] = roomOptions.IsVisible, ["properties"] = properties,
+            ["lobbyProperties"] = new JsonArray((roomOptions.CustomRoomPropertiesForLobby ?? new string[0]).Select(p => (JsonNode)p).ToArray())
+        });
+        return true;
+    }
+
+    public static bool JoinRoom(string roomName)
+    {
+        if (state != ClientState.JoinedLobby) return false;
+        Send(new JsonObject { ["op"] = "join", ["room"] = roomName, ["name"] = playerName });
+        return true;
+    }
+
+    /// <summary>Makes this player's networked copy of a prefab from Resources, on every client of the room.</summary>
+    public static GameObject Instantiate(string prefabName, Vector3 position, Quaternion rotation, byte group)
+    {
+        if (!inRoom) return null;
+        return Spawn(prefabName, position, rotation, actor * 1000 + ++lastViewId, actor, true);
+    }
+
+    /// <summary>The master client's networked scene object, which belongs to the room.</summary>
+    public static GameObject InstantiateSceneObject(string prefabName, Vector3 position, Quaternion rotation, byte group, object[] data)
+    {
+        if (!isMasterClient) return null;
+        return Spawn(prefabName, position, rotation, ++lastViewId, 0, true);
+    }
+
+    static GameObject Spawn(string prefabName, Vector3 position, Quaternion rotation, int viewId, int ownerActor, bool announce)
+    {
+        if (announce)
+            Send(new JsonObject
+            {
+                ["op"] = "instantiate", ["prefab"] = prefabName, ["view"] = viewId, ["owner"] = ownerActor,
+                ["position"] = Encode(position), ["rotation"] = new JsonArray(rotation.x, rotation.y, rotation.z, rotation.w)
+            });
+        GameObject prefab = Resources.Load<GameObject>(prefabName);
+        if (prefab == null)
+        {
+            Debug.LogError("PhotonNetwork: no prefab '" + prefabName + "' in Resources.");
+            return null;
+        }
+        return UnityEngine.Object.Instantiate(prefab, go =>
+        {
+            go.transform.position = position;
+            go.transform.rotation = rotation;
+            PhotonView view = go.GetComponent<PhotonView>();
+            view.viewID = viewId;
+            view.owner = ownerActor == 0 ? null : Player(ownerActor);
+        });
+    }
+
+    static PhotonPlayer Player(int id)
+    {
+        PhotonPlayer player;
+        if (!players.TryGetValue(id, out player))
+            players[id] = player = new PhotonPlayer { ID = id, NickName = id == actor ? playerName : "", IsLocal = id == actor };
+        return player;
+    }
+
+    internal static JsonNode Encode(object value)
+    {
+        if (value is Vector3 v) return new JsonObject { ["Vector3"] = new JsonArray(v.x, v.y, v.z) };
+        return JsonValue.Create(value is string s ? s : value.ToString());
+    }
+
+    static object Decode(JsonNode node)
+    {
+        if (node is JsonObject o && o["Vector3"] is JsonArray a) return new Vector3((float)a[0], (float)a[1], (float)a[2]);
+        return (string)node;
+    }
+
+    internal static void Send(JsonObject message)
+    {
+        if (link != null && link.writer != null) Write(link, message);
+    }
+
+    static void Write(Link l, JsonObject message)
+    {
+        try
+        {
+            lock (l) l.writer.WriteLine(message.ToJsonString());
+        }
+        catch (IOException) { }
+        catch (ObjectDisposedException) { }
+    }
+
+    static void Read(Link l)
+    {
+        try
+        {
+            StreamReader reader = new StreamReader(l.tcp.GetStream(), Encoding.UTF8);
+            string line;
+            while ((line = reader.ReadLine()) != null)
+                incoming.Enqueue(JsonNode.Parse(line).AsObject());
+        }
+        catch (IOException) { }
+        catch (ObjectDisposedException) { }
+        catch (InvalidOperationException) { }
+        if (!l.closing) incoming.Enqueue(new JsonObject { ["op"] = "closed" });
+    }
+
+    static void OnSceneLoaded(string sceneName)
+    {
+        if (automaticallySyncScene && isMasterClient)
+            Send(new JsonObject { ["op"] = "scene", ["name"] = sceneName });
+    }
+
+    /// <summary>Handles what has arrived, on the main thread; while a synced scene loads, the rest waits for it.</summary>
+    static void Receive()
+    {
+        JsonObject m;
+        while (!loadingScene && incoming.TryDequeue(out m))
+            Handle(m);
+    }
+
+    static void Handle(JsonObject m)
+    {
+        switch ((string)m["op"])
+        {
+            case "failed":
+                link = null;
+                state = ClientState.PeerCreated;
+                Host.Broadcast("OnFailedToConnectToPhoton", "ExceptionOnConnect");
+                break;
+            case "closed":
+                link = null;
+                state = ClientState.PeerCreated;
+                players.Clear();
+                Host.Broadcast("OnDisconnectedFromPhoton");
+                break;
+            case "joinedLobby":
+                state = ClientState.JoinedLobby;
+                Host.Broadcast("OnJoinedLobby");
+                break;
+            case "lobby":
+                online = (int)m["online"];
+                rooms = m["rooms"].AsArray().Select(r => new RoomInfo
+                {
+                    Name = (string)r["name"], PlayerCount = (int)r["players"], MaxPlayers = (byte)(int)r["maxPlayers"],
+                    CustomProperties = Properties(r["properties"].AsObject())
+                }).ToArray();
+                break;
+            case "created":
+                Host.Broadcast("OnCreatedRoom");
+                break;
+            case "createFailed":
+                Host.Broadcast("OnPhotonCreateRoomFailed");
+                break;
+            case "joinFailed":
+                Host.Broadcast("OnPhotonJoinRoomFailed");
+                break;
+            case "joined":
+                state = ClientState.Joined;
+                actor = (int)m["actor"];
+                lastViewId = 0;
+                Host.Broadcast("OnJoinedRoom");
+                break;
+            case "players":
+                master = (int)m["master"];
+                foreach (JsonNode p in m["list"].AsArray())
+                    Player((int)p["actor"]).NickName = (string)p["name"];
+                break;
+            case "scene":
+                if (automaticallySyncScene && (string)m["name"] != SceneManager.GetActiveScene().name)
+                {
+                    loadingScene = true;
+                    Host.RequestLoad((string)m["name"], LoadSceneMode.Single, () => loadingScene = false);
+                }
+                break;
+            case "instantiate":
+                JsonArray r0 = m["rotation"].AsArray();
+                Spawn((string)m["prefab"], (Vector3)Decode(m["position"]), new Quaternion((float)r0[0], (float)r0[1], (float)r0[2], (float)r0[3]),
+                    (int)m["view"], (int)m["owner"], false);
+                break;
+            case "rpc":
+                object[] args = m["args"].AsArray().Select(Decode).ToArray();
+                foreach (GameObject go in Host.LiveObjects())
+                    foreach (PhotonView view in go.GetComponents<PhotonView>())
+                        if (view.viewID == (int)m["view"]) view.Call((string)m["method"], args);
+                break;
+        }
+    }
+
+    static ExitGames.Client.Photon.Hashtable Properties(JsonObject json)
+    {
+        ExitGames.Client.Photon.Hashtable table = new ExitGames.Client.Photon.Hashtable();
+        foreach (KeyValuePair<string, JsonNode> p in json) table[p.Key] = (string)p.Value;
+        return table;
+    }
+
+    /// <summary>Drops the connection and everything known of the server, for a fresh start.</summary>
+    internal static void Reset()
+    {
+        if (link != null)
+        {
+            link.closing = true;
+            link.tcp.Close();
+        }
+        link = null;
+        state = ClientState.PeerCreated;
+        incoming = new ConcurrentQueue<JsonObject>();
+        players.Clear();
+        rooms = new RoomInfo[0];
+        online = actor = master = lastViewId = 0;
+        loadingScene = false;
+        playerName = "";
+        automaticallySyncScene = false;
+    }
 }

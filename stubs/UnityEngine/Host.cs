@@ -37,6 +37,9 @@ namespace UnityEngine
         /// <summary>Runs once a frame after the scripts' Update, for the packages' running operations.</summary>
         internal static event Action Tick;
 
+        /// <summary>Raised with the scene's name once a scene has loaded and woken.</summary>
+        internal static event Action<string> SceneLoaded;
+
         internal static bool Building { get { return building != null; } }
         internal static Scene ActiveScene { get { return active; } }
         internal static InputField Focused { get; private set; }
@@ -80,6 +83,7 @@ namespace UnityEngine
             builders.Clear();
             Resources.assets.Clear();
             AddressableAssets.Catalogue.Clear();
+            PhotonNetwork.Reset();
             invokes.Clear();
             routines.Clear();
             Input.held.Clear();
@@ -112,6 +116,7 @@ namespace UnityEngine
             BoundAtlases.Clear();
             foreach (string tag in sceneAtlases[name])
                 U2D.SpriteAtlasManager.Request(tag, atlas => { if (atlas != null) BoundAtlases[tag] = atlas; });
+            if (SceneLoaded != null) SceneLoaded(name);
         }
 
         /// <summary>Loads the scene at the end of the frame, then calls done.</summary>
@@ -314,6 +319,14 @@ namespace UnityEngine
                     if (mi.Name == name) { found = mi; break; }
             methods[key] = found;
             return found;
+        }
+
+        /// <summary>Calls the method by name on every script of the active objects.</summary>
+        internal static void Broadcast(string name, params object[] args)
+        {
+            foreach (GameObject go in LiveObjects())
+                foreach (Component c in go.components.ToArray())
+                    if (c.awake) Send(c, name, args);
         }
 
         /// <summary>Calls a script's method by name, at any access level, as the engine's messages do.</summary>

@@ -117,7 +117,7 @@ namespace UnityEngine
         public static string TextField(string text, int maxLength, params GUILayoutOption[] options)
         {
             text = GUI.Typed(text ?? "", maxLength);
-            GUI.Record("textfield", "", text);
+            GUI.Record("textfield", text);
             return text;
         }
 

@@ -30,12 +30,19 @@ namespace UnityEngine
         /// </summary>
         public static GameObject Instantiate(GameObject original)
         {
+            return Instantiate(original, null);
+        }
+
+        /// <summary>As Instantiate, with prepare run on the copy before it wakes.</summary>
+        internal static GameObject Instantiate(GameObject original, Action<GameObject> prepare)
+        {
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = Copy(original, null, map);
             copy.name = original.name + "(Clone)";
             foreach (KeyValuePair<object, object> pair in map)
                 if (pair.Key is Component from)
                     CopyFields(from, (Component)pair.Value, map);
+            if (prepare != null) prepare(copy);
             Host.Wake(copy);
             return copy;
         }
