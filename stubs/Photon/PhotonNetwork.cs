@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -103,10 +104,14 @@ public class PhotonView : UnityEngine.MonoBehaviour
             Call(methodName, parameters);
     }
 
+    /// <summary>Calls the [PunRPC] methods of that name on the scripts of this view's object.</summary>
     internal void Call(string methodName, object[] parameters)
     {
         foreach (UnityEngine.MonoBehaviour script in gameObject.GetComponents<UnityEngine.MonoBehaviour>())
-            Host.Send(script, methodName, parameters);
+        {
+            MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (method != null && method.IsDefined(typeof(PunRPC), true)) method.Invoke(script, parameters);
+        }
     }
 }
 
@@ -120,23 +125,6 @@ public static class PhotonHandler
             CloudRegionCode region;
             return Enum.TryParse(PlayerPrefs.GetString("PUNCloudBestRegion"), out region) ? region : CloudRegionCode.none;
         }
-    }
-}
-
-/// <summary>The server's address and the application's id, from PhotonServerSettings.json; PHOTON_PORT overrides the port.</summary>
-public class ServerSettings
-{
-    public string AppID { get; set; } = "";
-    public string Host { get; set; } = "127.0.0.1";
-    public int Port { get; set; } = 5055;
-
-    internal static ServerSettings Load()
-    {
-        string file = Path.Combine(AppContext.BaseDirectory, "PhotonServerSettings.json");
-        ServerSettings settings = File.Exists(file) ? JsonSerializer.Deserialize<ServerSettings>(File.ReadAllText(file)) : new ServerSettings();
-        string port = Environment.GetEnvironmentVariable("PHOTON_PORT");
-        if (!string.IsNullOrEmpty(port)) settings.Port = int.Parse(port);
-        return settings;
     }
 }
 

@@ -13,22 +13,6 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 
-public class Settings
-{
-    public string AppID { get; set; }
-    public string Host { get; set; } = "127.0.0.1";
-    public int Port { get; set; } = 5055;
-
-    public static Settings Load()
-    {
-        string file = Path.Combine(AppContext.BaseDirectory, "PhotonServerSettings.json");
-        Settings settings = File.Exists(file) ? JsonSerializer.Deserialize<Settings>(File.ReadAllText(file)) : new Settings();
-        string port = Environment.GetEnvironmentVariable("PHOTON_PORT");
-        if (!string.IsNullOrEmpty(port)) settings.Port = int.Parse(port);
-        return settings;
-    }
-}
-
 public class GameServer
 {
     class Client

@@ -8,7 +8,7 @@ public static class Program
 {
     public static void Main()
     {
-        Settings settings = Settings.Load();
+        ServerSettings settings = ServerSettings.Load();
         GameServer server = new GameServer(settings.Host, settings.Port);
         server.Start();
         Console.WriteLine("Photon server stand-in listening on " + settings.Host + ":" + server.Port);

@@ -133,10 +133,7 @@ namespace UnityEngine
             ForSubtree(go, o =>
             {
                 foreach (Component c in o.components)
-                {
-                    if (c.awake) Send(c, "OnDestroy");
                     c.destroyed = true;
-                }
                 objects.Remove(o);
                 o.scene = null;
             });
