@@ -29,11 +29,8 @@ namespace UnityEngine
         public GUIStyle label = new GUIStyle();
     }
 
-    public class GUILayoutOption
-    {
-        internal readonly float width;
-        internal GUILayoutOption(float width) { this.width = width; }
-    }
+    /// <summary>A layout hint; the headless GUI lays nothing out.</summary>
+    public class GUILayoutOption { }
 
     /// <summary>One control drawn in an OnGUI pass.</summary>
     public class GuiControl
@@ -94,7 +91,7 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption(width); }
+        public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
         public static void Label(string text, params GUILayoutOption[] options) { GUI.Record("label", text); }
 
         public static bool Button(string text, params GUILayoutOption[] options)
