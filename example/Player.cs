@@ -156,6 +156,8 @@ public class Player
                 if (what != null) output.WriteLine(go.name + ": " + what + at);
             }
         }
+        // A blank line closes the screen.
+        output.WriteLine();
         output.Flush();
     }
 }

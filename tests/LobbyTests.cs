@@ -70,7 +70,7 @@ public class LobbyTests : NetworkTest
     {
         OpenLobby();
         Assert.EndsWith("(us)", PhotonNetwork.ServerAddress);
-        Assert.True(Drawn("1 users are online."));
+        Until(() => Drawn("1 users are online."), "the count of players");
 
         Run("click DisconnectFromServer");
         Until(() => PhotonNetwork.connected && PhotonNetwork.ServerAddress.EndsWith("(eu)"), "eu");

@@ -58,8 +58,8 @@ public class MultiplayerRaceTests : NetworkTest
             string screen = master.WaitFor("Player Nick Name: text \"Second\"");
             Assert.Contains("Body: renderer RGBA(0.600, 0.700, 0.800, 1.000)", screen);
             int parked = Regex.Matches(screen, @"renderer RGBA\(0\.300, 0\.300, 0\.600").Count;
-            PhotonView[] parkedHere = null;
-            Until(() => (parkedHere = Host.LiveObjects().Where(go => go.name.StartsWith("Parked Car ")).Select(go => go.GetComponent<PhotonView>()).ToArray()).Length == parked, "the master's parked cars");
+            PhotonView[] parkedHere = new PhotonView[0];
+            Until(() => (parkedHere = Host.LiveObjects().Where(go => go.name.StartsWith("Parked Car ")).Select(go => go.GetComponent<PhotonView>()).ToArray()).Length == parked, "the master's parked cars: " + parked + " there, " + parkedHere.Length + " here\n" + screen);
             Assert.All(parkedHere, view => Assert.True(view.owner == null && !view.isMine));
         }
     }

@@ -77,17 +77,18 @@ public sealed class OtherPlayer : IDisposable
         game.StandardInput.Flush();
     }
 
-    /// <summary>Asks for the screen until it shows the text, for at most 20 seconds.</summary>
+    /// <summary>Asks for the screen until a whole one shows the text, for at most 20 seconds.</summary>
     public string WaitFor(string text)
     {
         Stopwatch clock = Stopwatch.StartNew();
         while (clock.Elapsed.TotalSeconds < 20)
         {
-            int from = Output.Length;
             Send("show", "wait 0.2");
             Thread.Sleep(300);
-            string screen = Output.Substring(from);
-            if (screen.Contains(text)) return screen;
+            // Each screen ends with a blank line, so the last piece may still be coming.
+            string[] screens = Output.Split("\n\n");
+            string screen = screens.Take(screens.Length - 1).LastOrDefault(s => s.Contains(text));
+            if (screen != null) return screen;
         }
         throw new Xunit.Sdk.XunitException("the other player never showed " + text + "\n" + Output);
     }

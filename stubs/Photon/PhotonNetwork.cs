@@ -150,7 +150,7 @@ public static class PhotonNetwork
     static ClientState state = ClientState.PeerCreated;
     static Link link;
     static CloudRegionCode region;
-    static ConcurrentQueue<JsonObject> incoming = new ConcurrentQueue<JsonObject>();
+    static ConcurrentQueue<KeyValuePair<Link, JsonObject>> incoming = new ConcurrentQueue<KeyValuePair<Link, JsonObject>>();
     static readonly Dictionary<int, PhotonPlayer> players = new Dictionary<int, PhotonPlayer>();
     static RoomInfo[] rooms = new RoomInfo[0];
     static int online, actor, master, lastViewId;
@@ -197,7 +197,7 @@ public static class PhotonNetwork
             }
             catch (SocketException)
             {
-                incoming.Enqueue(new JsonObject { ["op"] = "failed" });
+                Arrive(l, new JsonObject { ["op"] = "failed" });
                 return;
             }
             Write(l, new JsonObject { ["op"] = "connect", ["region"] = code.ToString(), ["version"] = gameVersion, ["appId"] = PhotonServerSettings.AppID });
@@ -219,7 +219,7 @@ public static class PhotonNetwork
         state = ClientState.Disconnecting;
         link.closing = true;
         link.tcp.Close();
-        incoming.Enqueue(new JsonObject { ["op"] = "closed" });
+        Arrive(link, new JsonObject { ["op"] = "closed" });
     }
 
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, object typedLobby)
@@ -324,12 +324,17 @@ public static class PhotonNetwork
             StreamReader reader = new StreamReader(l.tcp.GetStream(), Encoding.UTF8);
             string line;
             while ((line = reader.ReadLine()) != null)
-                incoming.Enqueue(JsonNode.Parse(line).AsObject());
+                Arrive(l, JsonNode.Parse(line).AsObject());
         }
         catch (IOException) { }
         catch (ObjectDisposedException) { }
         catch (InvalidOperationException) { }
-        if (!l.closing) incoming.Enqueue(new JsonObject { ["op"] = "closed" });
+        if (!l.closing) Arrive(l, new JsonObject { ["op"] = "closed" });
+    }
+
+    static void Arrive(Link from, JsonObject message)
+    {
+        incoming.Enqueue(new KeyValuePair<Link, JsonObject>(from, message));
     }
 
     static void OnSceneLoaded(string sceneName)
@@ -338,12 +343,15 @@ public static class PhotonNetwork
             Send(new JsonObject { ["op"] = "scene", ["name"] = sceneName });
     }
 
-    /// <summary>Handles what has arrived, on the main thread; while a synced scene loads, the rest waits for it.</summary>
+    /// <summary>
+    /// Handles what has arrived, on the main thread; while a synced scene loads, the rest waits
+    /// for it. What a connection that is no longer the current one sent is dropped.
+    /// </summary>
     static void Receive()
     {
-        JsonObject m;
+        KeyValuePair<Link, JsonObject> m;
         while (!loadingScene && incoming.TryDequeue(out m))
-            Handle(m);
+            if (m.Key == link) Handle(m.Value);
     }
 
     static void Handle(JsonObject m)
@@ -431,7 +439,7 @@ public static class PhotonNetwork
         }
         link = null;
         state = ClientState.PeerCreated;
-        incoming = new ConcurrentQueue<JsonObject>();
+        incoming = new ConcurrentQueue<KeyValuePair<Link, JsonObject>>();
         players.Clear();
         rooms = new RoomInfo[0];
         online = actor = master = lastViewId = 0;

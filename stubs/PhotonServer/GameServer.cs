@@ -61,6 +61,7 @@ public class GameServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { }
         }) { IsBackground = true }.Start();
     }
 
