@@ -98,7 +98,7 @@ namespace UnityEngine.AddressableAssets
         internal static readonly Dictionary<string, List<string>> labels = new Dictionary<string, List<string>>();
 
         /// <summary>Fraction of a download that arrives each frame.</summary>
-        public static float DownloadPerFrame = 0.1f;
+        internal const float DownloadPerFrame = 0.1f;
 
         public static void AddKey(string key, long size, params string[] keyLabels)
         {

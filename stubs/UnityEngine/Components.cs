@@ -17,7 +17,6 @@ namespace UnityEngine
         public Material material
         {
             get { return instance ?? (instance = new Material()); }
-            set { instance = value; }
         }
     }
 
@@ -67,18 +66,11 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        Mesh shared;
-        bool own;
-        public Mesh sharedMesh { get { return shared; } set { shared = value; own = false; } }
-        /// <summary>The filter's own instance, copied from the shared mesh on first use.</summary>
+        Mesh instance;
+        /// <summary>The filter's own mesh instance; a copied object gets a copy of it.</summary>
         public Mesh mesh
         {
-            get
-            {
-                if (!own) { shared = shared != null ? shared.Copy() : new Mesh(); own = true; }
-                return shared;
-            }
-            set { shared = value; own = true; }
+            get { return instance ?? (instance = new Mesh()); }
         }
     }
 
