@@ -182,7 +182,7 @@ namespace UnityEngine.AddressableAssets
             List<Catalogue.Entry> found = Catalogue.Resolve(key);
             AsyncOperation op = new AsyncOperation { done = false, percent = 0f };
             if (found == null || found[0].scene == null) { op.Finish(); return new AsyncOperationHandle<SceneInstance>(op); }
-            Host.RequestLoad(found[0].scene, loadMode, () =>
+            Host.RequestLoad(found[0].scene, () =>
             {
                 op.result = new SceneInstance { Scene = SceneManager.GetActiveScene() };
                 op.Finish();

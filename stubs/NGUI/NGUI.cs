@@ -34,7 +34,7 @@ public class UICenterOnClick : MonoBehaviour
 /// <summary>A tween that waits for its delay, then moves from where it starts to the target over the duration.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public float duration, delay;
+    float duration, delay;
     float elapsed;
 
     protected void Restart(float duration, float delay)
@@ -72,7 +72,7 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenAlpha : UITweener
 {
-    public float from, to;
+    float from, to;
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha, float delay)
     {
@@ -88,7 +88,7 @@ public class TweenAlpha : UITweener
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from, to;
+    Vector3 from, to;
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
@@ -405,7 +404,7 @@ public static class PhotonNetwork
                 if (automaticallySyncScene && (string)m["name"] != SceneManager.GetActiveScene().name)
                 {
                     loadingScene = true;
-                    Host.RequestLoad((string)m["name"], LoadSceneMode.Single, () => loadingScene = false);
+                    Host.RequestLoad((string)m["name"], () => loadingScene = false);
                 }
                 break;
             case "instantiate":

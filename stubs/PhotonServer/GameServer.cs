@@ -9,7 +9,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading;
 
@@ -167,7 +166,6 @@ public class GameServer
         if (room.players.Count == 1) room.master = client.actor;
         JsonObject joined = Message("joined");
         joined["actor"] = client.actor;
-        joined["properties"] = room.properties.DeepClone();
         Send(client, joined);
         SendPlayers(room);
         if (room.scene != null)

@@ -93,8 +93,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         float[] cullDistances = new float[32];
-        public float fieldOfView = 60f;
-        public Matrix4x4 projectionMatrix = Matrix4x4.Perspective(60f, (float)Screen.width / Screen.height, 0.3f, 1000f);
+        const float fieldOfView = 60f;
+        public Matrix4x4 projectionMatrix = Matrix4x4.Perspective(fieldOfView, (float)Screen.width / Screen.height, 0.3f, 1000f);
 
         /// <summary>Per-layer cull distances, 32 entries, copied in and out.</summary>
         public float[] layerCullDistances

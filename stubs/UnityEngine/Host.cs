@@ -120,7 +120,7 @@ namespace UnityEngine
         }
 
         /// <summary>Loads the scene at the end of the frame, then calls done.</summary>
-        internal static void RequestLoad(string name, LoadSceneMode mode, Action done = null)
+        internal static void RequestLoad(string name, Action done = null)
         {
             requested = name;
             loaded = done;

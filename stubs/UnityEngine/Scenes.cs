@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public class Scene
     {
@@ -18,9 +18,9 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return Host.ActiveScene; }
 
         /// <summary>Takes effect at the end of the frame.</summary>
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        public static void LoadScene(string sceneName)
         {
-            Host.RequestLoad(sceneName, mode);
+            Host.RequestLoad(sceneName);
         }
     }
 }
