@@ -100,4 +100,24 @@ public class PrimitivesTests : EngineTest
         Near(new Vector3(2, 1, 0), v[1]);
         AssertTangents(mesh);
     }
+
+    /// <summary>On each cap the inner ring's planar UVs sit inside the outer ring's, as the rings do.</summary>
+    [Fact]
+    public void HollowConeCapUVsKeepTheInnerRingInsideTheOuter()
+    {
+        Mesh mesh = new Mesh();
+        HollowConePrimitive.GenerateGeometry(mesh, 2, 1, 0.5f, 1, 8, 1, NormalsType.Smooth, PivotPosition.Bottom);
+
+        // The caps follow the walls (9 * 2 * 2 vertices): top then bottom, inner ring even, outer odd.
+        Vector2[] uv = mesh.uv;
+        Assert.Equal(0.75f, uv[36].x, 3);
+        Assert.Equal(1f, uv[37].x, 3);
+        Assert.Equal(0.875f, uv[54].x, 3);
+        Assert.Equal(1f, uv[55].x, 3);
+
+        Mesh pointed = new Mesh();
+        HollowConePrimitive.GenerateGeometry(pointed, 1, 0, 0.5f, 1, 8, 1, NormalsType.Smooth, PivotPosition.Bottom);
+        foreach (Vector2 p in pointed.uv)
+            Assert.True(float.IsFinite(p.x) && float.IsFinite(p.y));
+    }
 }

@@ -259,9 +259,11 @@ namespace PrimitivesPro.Primitives
             int baseInnerStart = vertexStart;
             int baseInnerVerticesStart = baseVerticesCount / 2;
             int baseInnerTrianglesStart = baseTrianglesCount / 2;
-            // This is unused, because useRadialMapping is false and the planar branch uses this
-            // scale for the inner ring's UV radius.
-            float heightByUVfactor = 0.5f * (radius0 / radius1);
+            // With planar mapping, each cap's inner ring gets the outer ring's UV radius (0.5) scaled
+            // by its inner radius over its outer radius, so it sits inside the outer ring. A cap of
+            // radius 0 has no thickness (see the cap above), so both its rings take 0.5.
+            float heightByUVfactor = radius0 > 0 ? 0.5f * (innerRadius / radius0) : 0.5f;
+            float topUVfactor = radius1 > 0 ? 0.5f * ((radius1 - thickness) / radius1) : 0.5f;
             for (int i = 0; i <= frustumSides; i++)
             {
                 float angle = ((float)i) / sides * Mathf.PI * 2;
@@ -279,6 +281,7 @@ namespace PrimitivesPro.Primitives
 
                 Vector2 normalizedCoords = new Vector2(side1.x * 0.5f, side1.z * 0.5f);
                 Vector2 innerNormalizedCoords = new Vector2(side1.x * heightByUVfactor, side1.z * heightByUVfactor);
+                Vector2 topInnerNormalizedCoords = new Vector2(side1.x * topUVfactor, side1.z * topUVfactor);
                 Vector2 baseUVOffset = new Vector2(0.5f, 0.5f);
                 float uvByI = (float)i / sides;
                 if (useRadialMapping)
@@ -288,7 +291,7 @@ namespace PrimitivesPro.Primitives
                 }
                 else
                 {
-                    uv[vertexStart] = baseUVOffset + innerNormalizedCoords;
+                    uv[vertexStart] = baseUVOffset + topInnerNormalizedCoords;
                     uv[vertexStart + 1] = baseUVOffset + normalizedCoords;
                 }
 
@@ -346,7 +349,7 @@ namespace PrimitivesPro.Primitives
             {
                 int sliceTrianglesStart = trianglesCount + baseTrianglesCount;
                 int sliceVerticesStart = verticesCount + baseVerticesCount;
-                if (normalsType == NormalsType.Face)
+                if (normalsType != NormalsType.Face)
                 {
                     // These are copies of wall corners, so the end faces can have their own flat
                     // normals.
