@@ -409,7 +409,7 @@ public class NGUI_Methods_Showroom : MonoBehaviour
 		Addressables.GetDownloadSizeAsync(bundleName).Completed += (getValue) =>
 		{
 			Downloadsize = getValue.Result;
-
+			Addressables.Release(getValue);
 		};
 	}
 
@@ -425,7 +425,7 @@ public class NGUI_Methods_Showroom : MonoBehaviour
 		GetAssetDownloadSize(sceneName);
 
 		// Passing false means the handle is not released automatically, so IsDone and
-		// PercentComplete stay readable in the loop below.
+		// PercentComplete stay readable in the loop below; it is released after the loop.
 		AsyncOperationHandle downloadHandle = Addressables.DownloadDependenciesAsync(sceneName, false);
 		downloadHandle.Completed += (handle) =>
 		{
@@ -440,6 +440,7 @@ public class NGUI_Methods_Showroom : MonoBehaviour
 			loadingText1.text = string.Format("Loading: {0}%", (int)(downloadHandle.PercentComplete * 100));
 			yield return null;
 		}
+		Addressables.Release(downloadHandle);
 	}
 	#endregion
 

@@ -341,6 +341,7 @@ public class NetworkMenu : Photon.MonoBehaviour
 
                     PhotonNetwork.JoinRoom(roomName);
                 }
+                Addressables.Release(res);
             };
 
         }
@@ -401,6 +402,7 @@ public class NetworkMenu : Photon.MonoBehaviour
 
                             PhotonNetwork.JoinRoom(roomInfo.Name);
                         }
+                        Addressables.Release(res);
                     };
                 }
                 else if (selectedMap == "map 2")
@@ -415,6 +417,7 @@ public class NetworkMenu : Photon.MonoBehaviour
 
                             PhotonNetwork.JoinRoom(roomInfo.Name);
                         }
+                        Addressables.Release(res);
                     };
                 }
                 else if (selectedMap == "map 3")
@@ -429,6 +432,7 @@ public class NetworkMenu : Photon.MonoBehaviour
 
                             PhotonNetwork.JoinRoom(roomInfo.Name);
                         }
+                        Addressables.Release(res);
                     };
                 }
             }
@@ -457,7 +461,7 @@ public class NetworkMenu : Photon.MonoBehaviour
     {
         long Downloadsize = 0;
         var size = Addressables.GetDownloadSizeAsync(bundleName);
-        size.Completed += getValue => Downloadsize = getValue.Result;
+        size.Completed += getValue => { Downloadsize = getValue.Result; Addressables.Release(getValue); };
     }
 
     /// <summary>
@@ -484,6 +488,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             loadingText1.text = string.Format("Loading: {0}%", (int)((downloadHandle.PercentComplete) * 100));
             yield return null;
         }
+        Addressables.Release(downloadHandle);
     }
 
     /// <summary>

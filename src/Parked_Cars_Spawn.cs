@@ -177,6 +177,7 @@ public class Parked_Cars_Spawn : Photon.MonoBehaviour
 
               .Completed += op =>
               {
+                  Addressables.Release(operation);
                   if (sceneName == "MCM_Scene1Game")
                   {
                       GameObject spawnedObj = op.Result;
@@ -218,6 +219,7 @@ public class Parked_Cars_Spawn : Photon.MonoBehaviour
 
               .Completed += op =>
               {
+                  Addressables.Release(operation);
                   if (sceneName == "MCM_Scene1Game")
                   {
                       GameObject spawnedObj = op.Result;
@@ -258,6 +260,7 @@ public class Parked_Cars_Spawn : Photon.MonoBehaviour
 
               .Completed += op =>
               {
+                  Addressables.Release(operation);
                   if (sceneName == "MCM_Scene1Game")
                   {
                       GameObject spawnedObj = op.Result;

@@ -203,5 +203,11 @@ namespace UnityEngine.AddressableAssets
             GameObject prefab = found != null ? found[0].prefab : null;
             return new AsyncOperationHandle<GameObject>(Done(prefab != null ? Object.Instantiate(prefab) : null));
         }
+
+        /// <summary>Lets go of what the operation holds; the handle then has no result.</summary>
+        public static void Release(AsyncOperationHandle handle)
+        {
+            if (handle.op != null) handle.op.result = null;
+        }
     }
 }
