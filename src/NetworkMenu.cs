@@ -23,9 +23,9 @@ public class NetworkMenu : Photon.MonoBehaviour
 {
     public Vector2 WidthAndHeight = new Vector2(820f, 590f);
 
-    private string buttonText1 = "Create Room";
-    private string buttonText2 = "Join Room";
-    private string buttonText3 = "Join";
+    private string createRoomButtonText = "Create Room";
+    private string joinRoomButtonText = "Join Room";
+    private string joinButtonText = "Join";
 
     /// <summary>
     /// Becomes RoomOptions.IsVisible. A hidden room stays out of the list but can still be joined
@@ -196,7 +196,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             {
                 GUILayout.Label("Connection failed. Check setup and use Setup Wizard to fix configuration.");
 
-                GUILayout.Label(string.Format("Server: {0}", new object[] { PhotonNetwork.ServerAddress }));
+                GUILayout.Label(string.Format("Server: {0}", PhotonNetwork.ServerAddress));
                 GUILayout.Label("AppId: " + PhotonNetwork.PhotonServerSettings.AppID);
 
                 if (GUILayout.Button("Try Again", GUILayout.Width(100)))
@@ -212,10 +212,10 @@ public class NetworkMenu : Photon.MonoBehaviour
 
         }
 
-        Rect cName = new Rect((Screen.width - this.WidthAndHeight.x) / 2, (Screen.height - this.WidthAndHeight.y) / 2, this.WidthAndHeight.x, this.WidthAndHeight.y);
-        GUI.Box(cName, "Join or Create Room");
+        Rect lobbyArea = new Rect((Screen.width - this.WidthAndHeight.x) / 2, (Screen.height - this.WidthAndHeight.y) / 2, this.WidthAndHeight.x, this.WidthAndHeight.y);
+        GUI.Box(lobbyArea, "Join or Create Room");
 
-        GUILayout.BeginArea(cName);
+        GUILayout.BeginArea(lobbyArea);
 
         GUILayout.Space(40);
 
@@ -247,7 +247,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             PlayerPrefs.SetString("roomName", roomName);
         }
 
-        if (GUILayout.Button(buttonText1, GUILayout.Width(150)))
+        if (GUILayout.Button(createRoomButtonText, GUILayout.Width(150)))
         {
 
             // The pref is re-read on each click. OnCreatedRoom later picks the scene from this
@@ -259,7 +259,7 @@ public class NetworkMenu : Photon.MonoBehaviour
                 if (nrOfBtnClicks_CreateRoom == 0)
                 {
                     nrOfBtnClicks_CreateRoom++;
-                    buttonText1 = "Creating Room...";
+                    createRoomButtonText = "Creating Room...";
 
                     // Only properties listed for the lobby reach the room list; the list below
                     // reads "map".
@@ -277,7 +277,7 @@ public class NetworkMenu : Photon.MonoBehaviour
                 if (nrOfBtnClicks_CreateRoom == 0)
                 {
                     nrOfBtnClicks_CreateRoom++;
-                    buttonText1 = "Creating Room...";
+                    createRoomButtonText = "Creating Room...";
 
                     string[] roomPropsInLobby = { "map", "map2" };
 
@@ -289,7 +289,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             else if (selectedMapPref == 3 && nrOfBtnClicks_CreateRoom == 0)
             {
                 nrOfBtnClicks_CreateRoom++;
-                buttonText1 = "Creating Room...";
+                createRoomButtonText = "Creating Room...";
 
                 string[] roomPropsInLobby = { "map", "map3" };
 
@@ -322,13 +322,13 @@ public class NetworkMenu : Photon.MonoBehaviour
 
         GUILayout.FlexibleSpace();
 
-        if (GUILayout.Button(buttonText2, GUILayout.Width(150)))
+        if (GUILayout.Button(joinRoomButtonText, GUILayout.Width(150)))
         {
             // A room's map is unknown before joining by typed name, so every scene under
             // scenesLabel is downloaded first.
             preloadOp = Addressables.DownloadDependenciesAsync(scenesLabel, false);
 
-            buttonText2 = "Loading...";
+            joinRoomButtonText = "Loading...";
 
             // Each click adds a handler on a new download. The counter lets only the first
             // finished one send a join.
@@ -337,7 +337,7 @@ public class NetworkMenu : Photon.MonoBehaviour
                 if (nrOfBtnClicks_JoinRoom == 0)
                 {
                     nrOfBtnClicks_JoinRoom++;
-                    buttonText2 = "Joining Room...";
+                    joinRoomButtonText = "Joining Room...";
 
                     PhotonNetwork.JoinRoom(roomName);
                 }
@@ -383,7 +383,7 @@ public class NetworkMenu : Photon.MonoBehaviour
             // The map shows here because "map" is listed for the lobby at creation.
             GUILayout.Label(roomInfo.Name + "  ( " + roomInfo.CustomProperties["map"] + " )     " + roomInfo.PlayerCount + "/" + roomInfo.MaxPlayers);
 
-            if (GUILayout.Button(buttonText3, GUILayout.Width(150)))
+            if (GUILayout.Button(joinButtonText, GUILayout.Width(150)))
             {
                 // Unlike Join Room, only the chosen room's map scene is downloaded.
                 var selectedMap = roomInfo.CustomProperties["map"].ToString();
@@ -485,7 +485,7 @@ public class NetworkMenu : Photon.MonoBehaviour
         while (!downloadHandle.IsDone)
         {
             //Show our progress to the user. Don't stop here or the player will not see it.
-            loadingText1.text = string.Format("Loading: {0}%", (int)((downloadHandle.PercentComplete) * 100));
+            loadingText1.text = string.Format("Loading: {0}%", (int)(downloadHandle.PercentComplete * 100));
             yield return null;
         }
         Addressables.Release(downloadHandle);
@@ -581,8 +581,8 @@ public class NetworkMenu : Photon.MonoBehaviour
         nrOfBtnClicks_JoinRoom = 0;
         nrOfBtnClicks_JoinRoom2 = 0;
 
-        buttonText1 = "Create Room";
-        buttonText2 = "Join Room";
-        buttonText3 = "Join";
+        createRoomButtonText = "Create Room";
+        joinRoomButtonText = "Join Room";
+        joinButtonText = "Join";
     }
 }
