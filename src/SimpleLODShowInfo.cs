@@ -14,12 +14,12 @@ public class SimpleLODShowInfo : MonoBehaviour
 			// z <= 0 means behind the camera, where screen x and y are mirrored.
 			if(point.z >0)
 			{
-				var oldStyle = new GUIStyle(GUI.skin.label);
-				oldStyle.normal.textColor = Color.black;
-				oldStyle.alignment = TextAnchor.LowerCenter;
+				var labelStyle = new GUIStyle(GUI.skin.label);
+				labelStyle.normal.textColor = Color.black;
+				labelStyle.alignment = TextAnchor.LowerCenter;
 			
 				// GUI y runs downward: height 600, point.y 100 gives a box top of 480.
-				GUI.Label(new Rect(point.x - 50, (Screen.height - point.y) - 10 - 10, 100, 20),"LOD " + lodSwitcher.GetLODLevel(), oldStyle);
+				GUI.Label(new Rect(point.x - 50, (Screen.height - point.y) - 10 - 10, 100, 20),"LOD " + lodSwitcher.GetLODLevel(), labelStyle);
 			}
 		}
 	}
