@@ -91,11 +91,11 @@ namespace PrimitivesPro.Primitives
 			int innerVerticesStart = verticesCount / 2;
 			int innerTrianglesStart = trianglesCount / 2;
 
-			// This is the vertical rise per side, proportional to slice/360 divided by sides. For
-			// example, slice 360, 10 sides and angleratio 1 give a rise of 1 per side.
-			float angleStep = slice * Mathf.Deg2Rad / (2 * Mathf.PI) / sides * 10f;
+			// This is the vertical rise per side at an angleratio of 1, proportional to slice/360
+			// divided by sides. For example, slice 360 and 10 sides give a rise of 1 per side.
+			float fullRisePerSide = slice * Mathf.Deg2Rad / (2 * Mathf.PI) / sides * 10f;
 			float innerNormalMagnitude = 1;
-			float startangle = angleratio * angleStep;
+			float risePerSide = angleratio * fullRisePerSide;
 			// For negative slices this swaps the first and third index of each triangle, which
 			// reverses the winding so faces still point outward. The second index stays in place.
 			int[] indicesShift = {slice > 0 ? 0 : 2, 0, slice > 0 ? 0 : -2};
@@ -121,7 +121,7 @@ namespace PrimitivesPro.Primitives
 				Vector3 currentPosition = currentBasePosition;
 				// The leading edge of each side starts one step higher than its trailing edge,
 				// which tilts the quad to follow the helix.
-				currentPosition.y += startangle;
+				currentPosition.y += risePerSide;
 				for (int i = 0; i < scaledSides; i++)
 				{
 					float angle1 = ((float)i) / sides * slice * Mathf.Deg2Rad;
@@ -133,7 +133,7 @@ namespace PrimitivesPro.Primitives
 					int sideVerticesStart = v;
 					// Both columns of the quad share the normal at the middle angle, giving flat
 					// shading per side.
-					Vector3 quadNormal = ((side1 + side2)).normalized * innerNormalMagnitude;
+					Vector3 quadNormal = (side1 + side2).normalized * innerNormalMagnitude;
 
 					for (int s = 0; s <= heightSegments; s++)
 					{
@@ -185,8 +185,8 @@ namespace PrimitivesPro.Primitives
 
 					// Both base points advance by the same rise, so consecutive sides meet at
 					// their shared edge.
-					currentBasePosition.y += startangle;
-					currentPosition.y += startangle;
+					currentBasePosition.y += risePerSide;
+					currentPosition.y += risePerSide;
 				}
 			}
 			else
@@ -217,7 +217,7 @@ namespace PrimitivesPro.Primitives
 						currentHeight += heightStep;
 					}
 
-					currentBasePosition.y += startangle;
+					currentBasePosition.y += risePerSide;
 				}
 
 
@@ -267,8 +267,8 @@ namespace PrimitivesPro.Primitives
 			// With planar mapping, the inner ring's UV radius is scaled by radius0/radius1 so the
 			// inner ring sits inside the outer one on the texture. If radius1 is 0, this divides
 			// by zero.
-			float heightByUVfactor = 0.5f * (radius0 / radius1);
-			// The caps restart from height 0 and climb by the same startangle per angle as the
+			float innerUVfactor = 0.5f * (radius0 / radius1);
+			// The caps restart from height 0 and climb by the same risePerSide per angle as the
 			// walls, so they stay on the wall edges.
 			currentBasePosition = Vector3.zero;
 			for (int i = 0; i <= scaledSides; i++)
@@ -285,7 +285,7 @@ namespace PrimitivesPro.Primitives
 				vertices[vertexStart + 1] = currentBasePosition + side1 * radius1 + new Vector3(0, height, 0) + currentDisplacement;
 				normals[vertexStart + 1] = new Vector3(0, 1, 0) * innerNormalMagnitude;
 				Vector2 normalizedCoords = new Vector2(side1.x * 0.5f, side1.z * 0.5f);
-				Vector2 innerNormalizedCoords = new Vector2(side1.x * heightByUVfactor, side1.z * heightByUVfactor);
+				Vector2 innerNormalizedCoords = new Vector2(side1.x * innerUVfactor, side1.z * innerUVfactor);
 				Vector2 baseUVOffset = new Vector2(0.5f, 0.5f);
 				float uvByI = (float)i / sides;
 				if (radialMapping)
@@ -315,29 +315,29 @@ namespace PrimitivesPro.Primitives
 				}
 
 				vertexStart += 2;
-				currentBasePosition.y += startangle;
+				currentBasePosition.y += risePerSide;
 			}
 
 			// Each cap strip joins angle i (baseInnerStart) to angle i+1 (two vertices later).
 			for (int i = 0; i < scaledSides; i++)
 			{
-				int sideBottomVertexIndex = verticesCount + (i + 1) * 2;
-				int sideTopVertexIndex = verticesCount + baseInnerVerticesStart + (i + 1) * 2;
+				int nextTopVertexIndex = verticesCount + (i + 1) * 2;
+				int nextBottomVertexIndex = verticesCount + baseInnerVerticesStart + (i + 1) * 2;
 				//Outer triangles
-				triangles[baseTrianglesStart + indicesShift[0]] = sideBottomVertexIndex;
+				triangles[baseTrianglesStart + indicesShift[0]] = nextTopVertexIndex;
 				triangles[baseTrianglesStart + 1 + indicesShift[1]] = baseInnerStart + 1;
 				triangles[baseTrianglesStart + 2 + indicesShift[2]] = baseInnerStart;
-				triangles[baseTrianglesStart + 3 + indicesShift[0]] = sideBottomVertexIndex + 1;
+				triangles[baseTrianglesStart + 3 + indicesShift[0]] = nextTopVertexIndex + 1;
 				triangles[baseTrianglesStart + 4 + indicesShift[1]] = baseInnerStart + 1;
-				triangles[baseTrianglesStart + 5 + indicesShift[2]] = sideBottomVertexIndex;
+				triangles[baseTrianglesStart + 5 + indicesShift[2]] = nextTopVertexIndex;
 
 				//Inner triangles
 				triangles[baseTrianglesStart + baseInnerTrianglesStart + indicesShift[0]] = baseInnerStart + baseInnerVerticesStart;
 				triangles[baseTrianglesStart + baseInnerTrianglesStart + 1 + indicesShift[1]] = baseInnerStart + baseInnerVerticesStart + 1;
-				triangles[baseTrianglesStart + baseInnerTrianglesStart + 2 + indicesShift[2]] = sideTopVertexIndex;
-				triangles[baseTrianglesStart + baseInnerTrianglesStart + 3 + indicesShift[0]] = sideTopVertexIndex;
+				triangles[baseTrianglesStart + baseInnerTrianglesStart + 2 + indicesShift[2]] = nextBottomVertexIndex;
+				triangles[baseTrianglesStart + baseInnerTrianglesStart + 3 + indicesShift[0]] = nextBottomVertexIndex;
 				triangles[baseTrianglesStart + baseInnerTrianglesStart + 4 + indicesShift[1]] = baseInnerStart + baseInnerVerticesStart + 1;
-				triangles[baseTrianglesStart + baseInnerTrianglesStart + 5 + indicesShift[2]] = sideTopVertexIndex + 1;
+				triangles[baseTrianglesStart + baseInnerTrianglesStart + 5 + indicesShift[2]] = nextBottomVertexIndex + 1;
 
 				baseTrianglesStart += 6;
 				baseInnerStart += 2;
@@ -407,21 +407,21 @@ namespace PrimitivesPro.Primitives
 					triangles[sliceTrianglesStart + 6] = sliceVerticesStart + 4;
 				}
 				// The cross product is left unnormalized, so its length scales with the face area.
-				Vector3 sliceStartFacingUp = Vector3.Cross(vertices[sliceVerticesStart + 1] - vertices[sliceVerticesStart],
+				Vector3 sliceStartNormal = Vector3.Cross(vertices[sliceVerticesStart + 1] - vertices[sliceVerticesStart],
 					vertices[sliceVerticesStart + 2] - vertices[sliceVerticesStart]);
 
-				normals[sliceVerticesStart] = sliceStartFacingUp;
-				normals[sliceVerticesStart + 1] = sliceStartFacingUp;
-				normals[sliceVerticesStart + 2] = sliceStartFacingUp;
-				normals[sliceVerticesStart + 3] = sliceStartFacingUp;
+				normals[sliceVerticesStart] = sliceStartNormal;
+				normals[sliceVerticesStart + 1] = sliceStartNormal;
+				normals[sliceVerticesStart + 2] = sliceStartNormal;
+				normals[sliceVerticesStart + 3] = sliceStartNormal;
 
-				Vector3 sliceFacingDown = Vector3.Cross(vertices[sliceVerticesStart + 5] - vertices[sliceVerticesStart + 4],
+				Vector3 sliceEndNormal = Vector3.Cross(vertices[sliceVerticesStart + 5] - vertices[sliceVerticesStart + 4],
 					vertices[sliceVerticesStart + 6] - vertices[sliceVerticesStart + 4]);
 
-				normals[sliceVerticesStart + 4] = sliceFacingDown;
-				normals[sliceVerticesStart + 5] = sliceFacingDown;
-				normals[sliceVerticesStart + 6] = sliceFacingDown;
-				normals[sliceVerticesStart + 7] = sliceFacingDown;
+				normals[sliceVerticesStart + 4] = sliceEndNormal;
+				normals[sliceVerticesStart + 5] = sliceEndNormal;
+				normals[sliceVerticesStart + 6] = sliceEndNormal;
+				normals[sliceVerticesStart + 7] = sliceEndNormal;
 
 				uv[sliceVerticesStart] = new Vector2(1f, 1f);
 				uv[sliceVerticesStart + 1] = new Vector2(0f, 1f);

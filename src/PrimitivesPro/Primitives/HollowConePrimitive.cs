@@ -98,17 +98,16 @@ namespace PrimitivesPro.Primitives
             Vector3 centerLine = new Vector3(currentBasePosition.x + radius0, currentBasePosition.y, currentBasePosition.z) - new Vector3(currentBasePosition.x + radius1, currentBasePosition.y + height, currentBasePosition.z);
             float centerSlope = centerLine.magnitude;
 
-            Vector3 displacement = Vector3.zero;
+            Vector3 currentDisplacement = Vector3.zero;
             switch (pivotPosition)
             {
                 case PivotPosition.Top:
-                    displacement = new Vector3(0, -height, 0);
+                    currentDisplacement = new Vector3(0, -height, 0);
                     break;
                 case PivotPosition.Center:
-                    displacement = new Vector3(0, -height / 2, 0);
+                    currentDisplacement = new Vector3(0, -height / 2, 0);
                     break;
             }
-            Vector3 currentDisplacement = displacement;
 
             if (normalsType == NormalsType.Face)
             {
@@ -262,25 +261,25 @@ namespace PrimitivesPro.Primitives
             // With planar mapping, each cap's inner ring gets the outer ring's UV radius (0.5) scaled
             // by its inner radius over its outer radius, so it sits inside the outer ring. A cap of
             // radius 0 has no thickness (see the cap above), so both its rings take 0.5.
-            float heightByUVfactor = radius0 > 0 ? 0.5f * (innerRadius / radius0) : 0.5f;
+            float bottomUVfactor = radius0 > 0 ? 0.5f * (innerRadius / radius0) : 0.5f;
             float topUVfactor = radius1 > 0 ? 0.5f * ((radius1 - thickness) / radius1) : 0.5f;
             for (int i = 0; i <= frustumSides; i++)
             {
                 float angle = ((float)i) / sides * Mathf.PI * 2;
 
                 Vector3 side1 = new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle)).normalized;
-                Vector3 directionalFactor = (currentBasePosition + new Vector3(0, height, 0) + side1 * radius1 - (currentBasePosition + side1 * radius0)).normalized;
+                Vector3 slope = (currentBasePosition + new Vector3(0, height, 0) + side1 * radius1 - (currentBasePosition + side1 * radius0)).normalized;
 
                 // This moves from the bottom rim by the full slant length to reach the top rim.
                 // The outer vertex is odd and the inner vertex is even.
-                vertices[vertexStart + 1] = currentBasePosition + side1 * radius0 + directionalFactor * centerSlope + currentDisplacement;
+                vertices[vertexStart + 1] = currentBasePosition + side1 * radius0 + slope * centerSlope + currentDisplacement;
                 normals[vertexStart + 1] = new Vector3(0, 1, 0);
 
-                vertices[vertexStart] = currentBasePosition + side1 * innerRadius + directionalFactor * centerSlope + currentDisplacement;
+                vertices[vertexStart] = currentBasePosition + side1 * innerRadius + slope * centerSlope + currentDisplacement;
                 normals[vertexStart] = new Vector3(0, 1, 0);
 
                 Vector2 normalizedCoords = new Vector2(side1.x * 0.5f, side1.z * 0.5f);
-                Vector2 innerNormalizedCoords = new Vector2(side1.x * heightByUVfactor, side1.z * heightByUVfactor);
+                Vector2 innerNormalizedCoords = new Vector2(side1.x * bottomUVfactor, side1.z * bottomUVfactor);
                 Vector2 topInnerNormalizedCoords = new Vector2(side1.x * topUVfactor, side1.z * topUVfactor);
                 Vector2 baseUVOffset = new Vector2(0.5f, 0.5f);
                 float uvByI = (float)i / sides;
@@ -321,25 +320,25 @@ namespace PrimitivesPro.Primitives
             // block.
             for (int i = 0; i < frustumSides; i++)
             {
-                int sideBottomVertexIndex = verticesCount + (i + 1) * 2;
-                int sideTopVertexIndex = verticesCount + baseInnerVerticesStart + (i + 1) * 2;
+                int nextTopVertexIndex = verticesCount + (i + 1) * 2;
+                int nextBottomVertexIndex = verticesCount + baseInnerVerticesStart + (i + 1) * 2;
                 //Outer triangles                
-                triangles[baseTrianglesStart] = sideBottomVertexIndex;
+                triangles[baseTrianglesStart] = nextTopVertexIndex;
                 triangles[baseTrianglesStart + 1] = baseInnerStart + 1;
                 triangles[baseTrianglesStart + 2] = baseInnerStart;
 
-                triangles[baseTrianglesStart + 3] = sideBottomVertexIndex + 1;
+                triangles[baseTrianglesStart + 3] = nextTopVertexIndex + 1;
                 triangles[baseTrianglesStart + 4] = baseInnerStart + 1;
-                triangles[baseTrianglesStart + 5] = sideBottomVertexIndex;
+                triangles[baseTrianglesStart + 5] = nextTopVertexIndex;
 
                 //Inner triangles
                 triangles[baseTrianglesStart + baseInnerTrianglesStart] = baseInnerStart + baseInnerVerticesStart;
                 triangles[baseTrianglesStart + baseInnerTrianglesStart + 1] = baseInnerStart + baseInnerVerticesStart + 1;
-                triangles[baseTrianglesStart + baseInnerTrianglesStart + 2] = sideTopVertexIndex;
+                triangles[baseTrianglesStart + baseInnerTrianglesStart + 2] = nextBottomVertexIndex;
 
-                triangles[baseTrianglesStart + baseInnerTrianglesStart + 3] = sideTopVertexIndex;
+                triangles[baseTrianglesStart + baseInnerTrianglesStart + 3] = nextBottomVertexIndex;
                 triangles[baseTrianglesStart + baseInnerTrianglesStart + 4] = baseInnerStart + baseInnerVerticesStart + 1;
-                triangles[baseTrianglesStart + baseInnerTrianglesStart + 5] = sideTopVertexIndex + 1;
+                triangles[baseTrianglesStart + baseInnerTrianglesStart + 5] = nextBottomVertexIndex + 1;
 
                 baseTrianglesStart += 6;
                 baseInnerStart += 2;
@@ -389,21 +388,21 @@ namespace PrimitivesPro.Primitives
                 triangles[sliceTrianglesStart + 11] = sliceVerticesStart + 4;
 
                 // This is not normalized, so its length follows the face size.
-                Vector3 sliceStartFacingUp = Vector3.Cross(vertices[sliceVerticesStart + 1] - vertices[sliceVerticesStart],
+                Vector3 sliceStartNormal = Vector3.Cross(vertices[sliceVerticesStart + 1] - vertices[sliceVerticesStart],
                     vertices[sliceVerticesStart + 2] - vertices[sliceVerticesStart]);
 
-                normals[sliceVerticesStart] = sliceStartFacingUp;
-                normals[sliceVerticesStart + 1] = sliceStartFacingUp;
-                normals[sliceVerticesStart + 2] = sliceStartFacingUp;
-                normals[sliceVerticesStart + 3] = sliceStartFacingUp;
+                normals[sliceVerticesStart] = sliceStartNormal;
+                normals[sliceVerticesStart + 1] = sliceStartNormal;
+                normals[sliceVerticesStart + 2] = sliceStartNormal;
+                normals[sliceVerticesStart + 3] = sliceStartNormal;
 
-                Vector3 sliceFacingDown = Vector3.Cross(vertices[sliceVerticesStart + 5] - vertices[sliceVerticesStart + 4],
+                Vector3 sliceEndNormal = Vector3.Cross(vertices[sliceVerticesStart + 5] - vertices[sliceVerticesStart + 4],
                     vertices[sliceVerticesStart + 6] - vertices[sliceVerticesStart + 4]);
 
-                normals[sliceVerticesStart + 4] = sliceFacingDown;
-                normals[sliceVerticesStart + 5] = sliceFacingDown;
-                normals[sliceVerticesStart + 6] = sliceFacingDown;
-                normals[sliceVerticesStart + 7] = sliceFacingDown;
+                normals[sliceVerticesStart + 4] = sliceEndNormal;
+                normals[sliceVerticesStart + 5] = sliceEndNormal;
+                normals[sliceVerticesStart + 6] = sliceEndNormal;
+                normals[sliceVerticesStart + 7] = sliceEndNormal;
 
                 uv[sliceVerticesStart] = new Vector2(1f, 1f);
                 uv[sliceVerticesStart + 1] = new Vector2(0f, 1f);
