@@ -42,7 +42,7 @@ public static class GameScenes
         "Parked Car 59", "Parked Car 60"
     };
 
-    static readonly string[] EngineSounds = {
+    public static readonly string[] EngineSounds = {
         "00 i6_german_1", "01 V8_american_classic", "02 v12_italian", "03 v12_british", "04 i4_german",
         "05 i6_german_2", "06 rotary_x8"
     };
@@ -110,6 +110,11 @@ public static class GameScenes
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public).SetValue(target, value);
     }
 
+    static Component AddComponent(GameObject go, Type type)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+    }
+
     static Camera MainCamera(float x, float y, float z)
     {
         GameObject go = Make("Main Camera", null, x, y, z);
@@ -158,7 +163,7 @@ public static class GameScenes
             body.AddComponent<Renderer>().material.color = BodyColour;
             if (ColourScripts[i] != null)
             {
-                Component script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(ColourScripts[i]).Invoke(car, null);
+                Component script = AddComponent(car, ColourScripts[i]);
                 Set(script, "containerColors", colours);
                 Set(script, "redUIScrollbarGo", menu.redUIScrollbar.gameObject);
                 Set(script, "greenUIScrollbarGo", menu.greenUIScrollbar.gameObject);
@@ -265,7 +270,7 @@ public static class GameScenes
         if (ColourScripts[index] != null)
         {
             Type game = ColourScripts[index].Assembly.GetType(ColourScripts[index].Name + "Game") ?? ColourScripts[index].Assembly.GetType(ColourScripts[index].Name + "_Game");
-            Component script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(game).Invoke(car, null);
+            Component script = AddComponent(car, game);
             foreach (FieldInfo f in game.GetFields())
                 if (f.FieldType == typeof(GameObject)) f.SetValue(script, body);
         }

@@ -5,13 +5,11 @@ using Xunit;
 
 public class CarScriptTests : EngineTest
 {
-    static readonly string[] sounds = { "00 i6_german_1", "01 V8_american_classic", "02 v12_italian", "03 v12_british", "04 i4_german", "05 i6_german_2", "06 rotary_x8" };
-
     static int ActiveSound(Transform engineSounds)
     {
         int active = -1;
-        for (int i = 0; i < sounds.Length; i++)
-            if (engineSounds.Find(sounds[i]).gameObject.activeSelf)
+        for (int i = 0; i < GameScenes.EngineSounds.Length; i++)
+            if (engineSounds.Find(GameScenes.EngineSounds[i]).gameObject.activeSelf)
             {
                 Assert.Equal(-1, active);
                 active = i;
@@ -32,7 +30,7 @@ public class CarScriptTests : EngineTest
             config = car.AddComponent<CarEngineSoundsConfig>();
             engineSounds = Make("Engine Sounds", car.transform).transform;
             config.engineSoundsTransform = engineSounds;
-            foreach (string s in sounds)
+            foreach (string s in GameScenes.EngineSounds)
                 Make(s, engineSounds);
         });
         Host.RunFrame(0.02f);

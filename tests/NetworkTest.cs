@@ -56,6 +56,16 @@ public sealed class OtherPlayer : IDisposable
     public OtherPlayer(int port, string savedChoices)
     {
         File.WriteAllText(prefs, savedChoices);
+        ProcessStartInfo start = StartInfo(prefs);
+        start.Environment["PHOTON_PORT"] = port.ToString();
+        game = Process.Start(start);
+        game.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
+        game.BeginOutputReadLine();
+    }
+
+    /// <summary>The start, run with its input and output redirected and these saved choices.</summary>
+    public static ProcessStartInfo StartInfo(string prefs)
+    {
         ProcessStartInfo start = new ProcessStartInfo("dotnet", "exec \"" + typeof(Player).Assembly.Location + "\"")
         {
             RedirectStandardInput = true,
@@ -63,10 +73,7 @@ public sealed class OtherPlayer : IDisposable
             WorkingDirectory = Path.GetDirectoryName(typeof(Player).Assembly.Location),
         };
         start.Environment["PLAYER_PREFS"] = prefs;
-        start.Environment["PHOTON_PORT"] = port.ToString();
-        game = Process.Start(start);
-        game.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
-        game.BeginOutputReadLine();
+        return start;
     }
 
     public string Output { get { lock (output) return output.ToString(); } }

@@ -27,14 +27,7 @@ public class StartTests : GameTest
     public void TheStartOpensTheStudioAndDownloadAddressesThroughThePage()
     {
         string prefs = Path.Combine(Path.GetTempPath(), "start-" + System.Guid.NewGuid() + ".json");
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", "exec \"" + typeof(Player).Assembly.Location + "\"")
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            WorkingDirectory = Path.GetDirectoryName(typeof(Player).Assembly.Location),
-        };
-        start.Environment["PLAYER_PREFS"] = prefs;
-        using (Process game = Process.Start(start))
+        using (Process game = Process.Start(OtherPlayer.StartInfo(prefs)))
         {
             game.StandardInput.Write("wait 2.1\nclick GoToSeldeliaGames_Blank\nclick LoadLevelCarShowroom\nwait 0.3\n"
                 + "click GoToSeldeliaGames_Blank\nclick GoToDownloadGame_Blank\nshow\n");

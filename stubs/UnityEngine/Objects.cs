@@ -259,7 +259,7 @@ namespace UnityEngine
         }
 
         /// <summary>Keeps the local values, as SetParent(p, false) does.</summary>
-        public void SetParent(Transform value)
+        void SetParent(Transform value)
         {
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = value;
